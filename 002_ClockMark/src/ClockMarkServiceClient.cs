@@ -1,4 +1,5 @@
 using System.ServiceModel;
+using ClockMarkServer;
 
 
 [System.Diagnostics.DebuggerStepThroughAttribute()]

@@ -16,6 +16,7 @@ namespace ClockMark
 
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             this.tabControl1 = new System.Windows.Forms.TabControl();
             this.tbGeneralOptions = new System.Windows.Forms.TabPage();
             this.lbInfoGeneral = new System.Windows.Forms.Label();
