@@ -80,6 +80,7 @@ namespace ClockMarkServer
                 if (x.UserName == username)
                 {
                     alUsers.Remove(x);
+                    SaveSettings();
                     return true;
                 }
             }
