@@ -151,7 +151,7 @@ namespace ClockMark
         }
 
         /// <summary>
-        /// Overwrites any existing file with an empty list. AlAlarms itself is left as it is.
+        /// Overwrites any existing file with an empty list, and makes AlAlarms that empty list.
         /// </summary>
         private bool CreateAlarmsList()
         {
@@ -166,6 +166,7 @@ namespace ClockMark
                 outputDocument.AppendChild(root);
 
                 outputDocument.Save(strFileName);
+                this.AlAlarms = new ArrayList();
             }
             catch (Exception except)
             {

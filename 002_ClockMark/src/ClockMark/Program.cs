@@ -21,6 +21,9 @@ namespace ClockMark
             Application.EnableVisualStyles();
             // Must run before any window is created, or it throws.
             Application.SetCompatibleTextRenderingDefault(false);
+            // Under Mono, a service call made on a thread with the Windows Forms synchronization
+            // context can wait for that same blocked thread and time out.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
 
             //Creates the application mutex.
             mutOtherInstance = new System.Threading.Mutex(true, "WebComicReaderApp");

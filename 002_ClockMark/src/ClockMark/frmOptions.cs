@@ -342,6 +342,9 @@ namespace ClockMark
                 {
                     InformTheUser(InformTheUserType.INFO, InformTheUserLocation.SERVER_OPTIONS, "Connection established.");
 
+                    frmParent.IsUserLoggedIn = true;
+                    frmParent.ClockMarkAlarms = new Alarms(frmParent.UUID);
+
                     cbAutoSync.Enabled = true;
                     cbSyncOnShutdown.Enabled = true;
                     cbAskFirst.Enabled = true;
@@ -351,6 +354,8 @@ namespace ClockMark
                 }
                 else
                 {
+                    frmParent.IsUserLoggedIn = false;
+
                     cbAutoSync.Enabled = false;
                     cbSyncOnShutdown.Enabled = false;
                     cbAskFirst.Enabled = false;
@@ -358,7 +363,9 @@ namespace ClockMark
                     btDownload.Enabled = false;
                     btUpload.Enabled = false;
 
+                    string strReason = lbInfoServer.Text;
                     InformTheUser(InformTheUserType.ERROR, InformTheUserLocation.SERVER_OPTIONS, "Connection could not be established!");
+                    lbInfoServer.Text = strReason + "\r\n" + lbInfoServer.Text;
                 }
             }
         }
