@@ -92,6 +92,7 @@ namespace ClockMark.Tests
             Assert.False(((NotifyIcon)Private(Clock, "niClockMark")).Visible);
             CreateParams cp = (CreateParams)typeof(Control).GetProperty("CreateParams", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Clock);
             Assert.Equal(0x80020, cp.ExStyle & 0x80020);
+            Assert.True(Clock.Opacity < 1);
 
             // The dialog opens again; Cancel keeps what it changed out of the saved settings.
             ThroughTheMenu(dialog =>

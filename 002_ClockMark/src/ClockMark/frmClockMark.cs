@@ -65,6 +65,9 @@ namespace ClockMark
             this.TopMost = ClockMarkSettings.AlwaysOnTop;
             this.niClockMark.Visible = ClockMarkSettings.ShowInSystemTray;
             this.ShowInTaskbar = !ClockMarkSettings.SystemTrayOnly;
+            // Windows draws a layered window only once Windows Forms layers it itself and sets
+            // its layered attributes, which it does for an opacity below 1.
+            this.Opacity = ClockMarkSettings.ClickThrough ? 0.99 : 1;
             UpdateStyles();
         }
 
