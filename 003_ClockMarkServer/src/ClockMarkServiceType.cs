@@ -163,8 +163,8 @@ namespace ClockMarkServer
 				if (File.Exists(strFilePath))
 				{
                     Trace.WriteLine("File [" + strFilePath + "] has timestamp [" + 
-                        File.GetLastAccessTime(strFilePath) + "].");
-				    return File.GetLastAccessTime(strFilePath);
+                        File.GetLastWriteTime(strFilePath) + "].");
+				    return File.GetLastWriteTime(strFilePath);
                 }
                 else
                 {

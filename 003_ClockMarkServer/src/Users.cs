@@ -3,12 +3,14 @@ using System.IO;
 using System.Xml;
 using System.Diagnostics;
 using System.Collections;
+using System.Security.Cryptography;
 
 namespace ClockMarkServer
 {
     public class User
     {
         public string UserName;
+        // The password's salted hash, as written by Users.HashPassword.
         public string Password;
         public DateTime LastLogin;
         
@@ -63,7 +65,7 @@ namespace ClockMarkServer
             if (IsUser(username) == true)
                 return false;
 
-            User user = new User(username, password, DateTime.Now);                
+            User user = new User(username, HashPassword(password, null), DateTime.Now);                
             alUsers.Add(user);
             
             SaveSettings();
@@ -98,7 +100,7 @@ namespace ClockMarkServer
             {
                 if (x.UserName == username)
                 {
-                    if (x.Password == password)
+                    if (password != null && x.Password == HashPassword(password, x.Password))
                         bResult = true;
                 }
             }
@@ -127,20 +129,22 @@ namespace ClockMarkServer
                     {
                         if (reader.NodeType == XmlNodeType.Element)
                         {                        
-                            strUserName = reader.Name;
+                            strUserName = XmlConvert.DecodeName(reader.Name);
                             User user = new User();
                             user.UserName = strUserName;
                             while (reader.MoveToNextAttribute())
                             {
+                                // A password stored in plain text is hashed here; the next save writes the hash.
                                 if (reader.Name == "Password")
-                                    user.Password = reader.Value;
+                                    user.Password = reader.Value.IndexOf(':') < 0 ? HashPassword(reader.Value, null) : reader.Value;
                                 else
                                 {                       
                                     if (reader.Name == "LastLogin")
                                         user.LastLogin = DateTime.Parse(reader.Value);
                                 }
                             }
-                            if (strUserName != "Users")
+                            // Every element below the root is a user, whatever its name.
+                            if (reader.Depth > 0)
                                 Result.Add(user);
                         }
                     }
@@ -154,6 +158,9 @@ namespace ClockMarkServer
             catch (Exception e)
             {
                 Console.WriteLine(e.ToString());
+
+                // A file that can't be read whole is not overwritten: without a list every save is refused.
+                Result = null;
             }
 
             // Close the reader after all nodes have been read.
@@ -173,23 +180,46 @@ namespace ClockMarkServer
             writer.Formatting = Formatting.Indented;
             writer.Indentation = 4;
 
-            // Start the XML file and insert the root node.
-            writer.WriteComment("ClockMark users");
-            writer.WriteStartElement("Users");
-        
-            foreach (User user in alUsers)
+            try
             {
-                writer.WriteStartElement(user.UserName);
-                writer.WriteAttributeString("Password", user.Password);
-                writer.WriteAttributeString("LastLogin", user.LastLogin.ToString());
-                writer.WriteEndElement();
+                // Start the XML file and insert the root node.
+                writer.WriteComment("ClockMark users");
+                writer.WriteStartElement("Users");
+
+                // A user name that is no valid XML name, such as "1bob", is written encoded.
+                foreach (User user in alUsers)
+                {
+                    writer.WriteStartElement(XmlConvert.EncodeLocalName(user.UserName));
+                    writer.WriteAttributeString("Password", user.Password);
+                    writer.WriteAttributeString("LastLogin", user.LastLogin.ToString());
+                    writer.WriteEndElement();
+                }
+
+                // Close tags
+                writer.Flush();
             }
-            
-            // Close tags
-            writer.Flush();
-            writer.Close();
-            
+            finally
+            {
+                writer.Close();
+            }
+
             return true;
-        }        
+        }
+
+        /// <summary>
+        /// The password's PBKDF2 hash as "salt:hash" in Base64. The salt is read from the front
+        /// of stored, or made anew when stored is null.
+        /// </summary>
+        public static string HashPassword(string password, string stored)
+        {
+            byte[] salt = new byte[16];
+            if (stored == null)
+                new RNGCryptoServiceProvider().GetBytes(salt);
+            else
+                salt = Convert.FromBase64String(stored.Split(':')[0]);
+
+            using (Rfc2898DeriveBytes pbkdf2 = new Rfc2898DeriveBytes(password, salt, 10000, HashAlgorithmName.SHA256))
+                return Convert.ToBase64String(salt) + ":" + Convert.ToBase64String(pbkdf2.GetBytes(32));
+        }
     }
 }

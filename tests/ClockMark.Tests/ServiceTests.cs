@@ -25,7 +25,7 @@ namespace ClockMark.Tests
             Assert.False(client.IsExistingUser(alice));
             Assert.True(client.CreateNewUser(alice));
 
-            Assert.True(File.Exists(Path.Combine(Folder, "ClockMarkUsers.xml")));
+            Assert.DoesNotContain("hash1", File.ReadAllText(Path.Combine(Folder, "ClockMarkUsers.xml")));
             Assert.False(client.CreateNewUser(alice));
             Assert.True(client.IsExistingUser(alice));
             Assert.True(client.IsUserLoginValid(alice));
@@ -60,10 +60,43 @@ namespace ClockMark.Tests
             Assert.True(client.PutXmlFile(alice, "Alarms.xml", "<Alarms><Alarm>two</Alarm></Alarms>"));
 
             Assert.Equal("<Alarms><Alarm>two</Alarm></Alarms>", client.GetXmlFile(alice, "Alarms.xml"));
-            Assert.Equal(File.GetLastAccessTime(Path.Combine(Folder, "alice_Alarms.xml")), client.GetXmlFileTimeStamp(alice, "Alarms.xml"));
+            // A read moves the access time, not the stamp.
+            File.SetLastAccessTime(Path.Combine(Folder, "alice_Alarms.xml"), DateTime.Now.AddHours(1));
+            Assert.Equal(File.GetLastWriteTime(Path.Combine(Folder, "alice_Alarms.xml")), client.GetXmlFileTimeStamp(alice, "Alarms.xml"));
             Assert.Contains("<Alarm>one</Alarm>", File.ReadAllText(Directory.GetFiles(Folder, "alice_Alarms.*.xml")[0]));
             Assert.Null(client.GetXmlFile(alice, "Settings.xml"));
             Assert.Equal(DateTime.MinValue, client.GetXmlFileTimeStamp(alice, "Settings.xml"));
+        }
+
+        [Fact]
+        public void UsersFileKeepsEveryUserAcrossARestartAndAnUnreadableOneIsNotOverwritten()
+        {
+            string usersFile = Path.Combine(Folder, "ClockMarkUsers.xml");
+            string[] digitFirst = { "1bob", "hash3", "host", "127.0.0.1" };
+            string[] root = { "Users", "hash4", "host", "127.0.0.1" };
+            client.CreateNewUser(alice);
+            client.CreateNewUser(digitFirst);
+            client.CreateNewUser(root);
+            // A file written before passwords were hashed still logs its users in.
+            File.WriteAllText(usersFile, File.ReadAllText(usersFile).Replace("<Users>", "<Users><carol Password=\"hash5\" />"));
+
+            ClockMarkHost.ClockMarkServiceHost.StopService();
+            ClockMarkHost.ClockMarkServiceHost.StartService();
+            ClockMarkServiceClient next = Client();
+            Assert.True(next.IsUserLoginValid(alice));
+            Assert.True(next.IsUserLoginValid(digitFirst));
+            Assert.True(next.IsUserLoginValid(root));
+            Assert.True(next.IsUserLoginValid(new[] { "carol", "hash5", "host", "127.0.0.1" }));
+            next.Close();
+
+            string unreadable = "<Users><alice Password=\"hash1\" /><1bob Password=\"hash3\" /></Users>";
+            File.WriteAllText(usersFile, unreadable);
+            ClockMarkHost.ClockMarkServiceHost.StopService();
+            ClockMarkHost.ClockMarkServiceHost.StartService();
+            next = Client();
+            Assert.False(next.CreateNewUser(new[] { "dave", "hash6", "host", "127.0.0.1" }));
+            Assert.Equal(unreadable, File.ReadAllText(usersFile));
+            next.Close();
         }
 
         [Fact]
