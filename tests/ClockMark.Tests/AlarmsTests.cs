@@ -81,6 +81,21 @@ namespace ClockMark.Tests
         }
 
         [Fact]
+        public void UnreadableFileIsKeptAndGetsNoList()
+        {
+            Alarms alarms = new Alarms(bob);
+            alarms.AddAlarm(new Alarm { Name = "Wake" });
+            alarms.AddAlarm(new Alarm { Name = "Sleep" });
+            alarms.SaveAlarms();
+            string file = Path.Combine(folder, "bobAlarms.xml");
+            string unreadable = File.ReadAllText(file).Replace("<Name>Sleep</Name>", "");
+            File.WriteAllText(file, unreadable);
+
+            Assert.Null(new Alarms(bob).AlAlarms);
+            Assert.Equal(unreadable, File.ReadAllText(file));
+        }
+
+        [Fact]
         public void UserNameLeavingTheFolderGetsNoList()
         {
             Alarms alarms = new Alarms(new[] { "../bob", null, null, null });

@@ -17,6 +17,9 @@ namespace ClockMark.Tests
         public void StoredUserLogsInAndGetsAnEmptyAlarmList()
         {
             CreateAlice();
+            // The username is corrected after the password was typed.
+            Find<TextBox>("tbUsername").Text = "alic";
+            Find<TextBox>("tbPassword").Text = "secret1";
 
             OnServerTab("alice", "secret1", "localhost", "btLogin");
 

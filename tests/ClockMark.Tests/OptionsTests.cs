@@ -112,10 +112,13 @@ namespace ClockMark.Tests
         {
             Find<CheckBox>("cbAlwaysOnTop").Checked = false;
             Find<CheckBox>("cbClickThrough").Checked = true;
+            Find<TextBox>("tbUsername").Text = "alice";
+            Find<TextBox>("tbPassword").Text = "secret1";
 
             Find<Button>("btDefaults").PerformClick();
 
             Properties.Settings.Default.Reload();
+            Assert.Equal(Clock.HashPassword("alice", "secret1", 1), Properties.Settings.Default.HashedPassword);
             Assert.True(Properties.Settings.Default.AlwaysOnTop);
             Assert.False(Properties.Settings.Default.ClickThrough);
             Assert.True(Find<CheckBox>("cbAutoStartUser").Checked);

@@ -73,27 +73,31 @@ namespace ClockMark.Tests
             Find<Button>("btSychronize").PerformClick();
             Assert.Equal("Error: Server localhost did not return proper time stamps.", ServerInfo);
 
+            // The server's files are written after the last sync, and the local alarms after that
+            // only read.
             Find<Button>("btUpload").PerformClick();
+            client.PutXmlFile(alice, "Settings.xml", Clock.ClockMarkSettings.ToString().Replace("<AlwaysOnTop>True</AlwaysOnTop>", "<AlwaysOnTop>False</AlwaysOnTop>"));
             client.PutXmlFile(alice, "Alarms.xml", AlarmsNamed("Remote"));
-            File.SetLastAccessTime(LocalAlarmsFile, DateTime.Now.AddHours(-1));
-            Clock.ClockMarkSettings.AlwaysOnTop = false;
+            File.SetLastWriteTime(LocalAlarmsFile, DateTime.Now.AddHours(-1));
+            File.SetLastAccessTime(LocalAlarmsFile, DateTime.Now.AddHours(1));
 
             Find<Button>("btSychronize").PerformClick();
 
             Assert.Equal("Info: User files have been synchronized with the server localhost.", ServerInfo);
             Assert.True(new Alarms(Clock.UUID).IsAlarm("Remote"));
-            Assert.Contains("<AlwaysOnTop>False</AlwaysOnTop>", client.GetXmlFile(alice, "Settings.xml"));
+            Assert.False(Clock.ClockMarkSettings.AlwaysOnTop);
             Assert.Equal(Clock.ClockMarkSettings.LastSync.ToString(), Find<Label>("lbLastSync").Text);
             Assert.True(DateTime.Now - Clock.ClockMarkSettings.LastSync < TimeSpan.FromMinutes(1));
 
-            // Now the local alarms are the newer ones.
+            // Now the local side is the newer one.
+            Clock.ClockMarkSettings.AlwaysOnTop = true;
             File.WriteAllText(LocalAlarmsFile, AlarmsNamed("Newer"));
-            File.SetLastAccessTime(Path.Combine(Folder, "alice_Alarms.xml"), DateTime.Now.AddHours(-1));
-            File.SetLastAccessTime(LocalAlarmsFile, DateTime.Now);
+            File.SetLastWriteTime(Path.Combine(Folder, "alice_Alarms.xml"), DateTime.Now.AddHours(-1));
 
             Find<Button>("btSychronize").PerformClick();
 
             Assert.Contains("<Name>Newer</Name>", client.GetXmlFile(alice, "Alarms.xml"));
+            Assert.Contains("<AlwaysOnTop>True</AlwaysOnTop>", client.GetXmlFile(alice, "Settings.xml"));
         }
     }
 }

@@ -8,8 +8,8 @@ namespace ClockMark
 {
     /// <summary>
     /// One user's alarm list, kept in memory and in an XML file named after the user. AlAlarms
-    /// stays null when the user is missing or the file name fails the folder check, and then every
-    /// method that needs the list returns false.
+    /// stays null when the user is missing, the file name fails the folder check or the file can't
+    /// be read, and then every method that needs the list returns false.
     /// </summary>
     public class Alarms
     {
@@ -46,9 +46,9 @@ namespace ClockMark
                 return;
             }
             this.AlAlarms = LoadAlarms();
-            // With no loadable file, an empty "Alarms" document is written so that later ToString
-            // calls find a file.
-            if (this.AlAlarms == null)
+            // With no file, an empty "Alarms" document is written so that later ToString calls
+            // find a file. A file that can't be read is kept as it is.
+            if (this.AlAlarms == null && !File.Exists(strFileName))
                 CreateAlarmsList();
         }
 
@@ -71,7 +71,7 @@ namespace ClockMark
                 return;
             }
             this.AlAlarms = LoadAlarms();
-            if (this.AlAlarms == null)
+            if (this.AlAlarms == null && !File.Exists(strFileName))
                 CreateAlarmsList();
         }
 
@@ -337,11 +337,6 @@ namespace ClockMark
                     string aDays = new String(days);
                     property = outputDocument.CreateElement("OccurenceDays");
                     value = outputDocument.CreateTextNode(aDays);
-                    property.AppendChild(value);
-                    alarmElement.AppendChild(property);
-
-                    property = outputDocument.CreateElement("PlaySound");
-                    value = outputDocument.CreateTextNode(aAlarm.PlaySound.ToString());
                     property.AppendChild(value);
                     alarmElement.AppendChild(property);
 

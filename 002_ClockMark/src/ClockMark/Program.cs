@@ -26,7 +26,7 @@ namespace ClockMark
             WindowsFormsSynchronizationContext.AutoInstall = false;
 
             //Creates the application mutex.
-            mutOtherInstance = new System.Threading.Mutex(true, "WebComicReaderApp");
+            mutOtherInstance = new System.Threading.Mutex(true, "ClockMarkApp");
 
             //If no other instance is running.
             if (mutOtherInstance.WaitOne(0, false))

@@ -223,9 +223,8 @@ namespace ClockMark
             else
             {
                 // The hash is taken over the trimmed username and password together, so changing
-                // either one invalidates the stored hash. ConnectToTheServer sends the stored
-                // hash, not the textbox, so this handler must have run after the last username
-                // change.
+                // either one invalidates the stored hash. ConnectToTheServer builds it again from
+                // both boxes before it logs in.
                 string hashedPassword = frmParent.HashPassword(tbUsername.Text.Trim(), tbPassword.Text.Trim(), 1);
                 Properties.Settings.Default.HashedPassword = hashedPassword;
                 frmParent.ClockMarkSettings.HashedPassword = hashedPassword;
@@ -421,17 +420,16 @@ namespace ClockMark
                         return;
                     }
 
-                    DateTime localTimeStamp = DateTime.Now;
-                    // The local alarms time comes from the last access time of
+                    DateTime localTimeStamp = frmParent.ClockMarkSettings.LastSync;
+                    // The local alarms time comes from the last write time of
                     // "<username>Alarms.xml" in the current working directory. For example, the
                     // user "user1" gives "user1Alarms.xml".
-                    DateTime localXmlFileAlarmsTimeStamp = File.GetLastAccessTime(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + frmParent.UUID[0] + "Alarms.xml");
+                    DateTime localXmlFileAlarmsTimeStamp = File.GetLastWriteTime(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + frmParent.UUID[0] + "Alarms.xml");
 
                     string clockMarkSettingsString, clockMarkAlarmsString;
 
-                    // The local side wins whenever the present time is at or after the server's
-                    // settings stamp. The server copy is downloaded only when its stamp lies ahead
-                    // of the local clock.
+                    // The local side wins unless the server's settings were written after the
+                    // last sync; then the server copy is downloaded.
                     if (localTimeStamp >= xmlFileSettingsTimeStamp)
                     {
                         clockMarkSettingsString = frmParent.ClockMarkSettings.ToString();
@@ -827,9 +825,13 @@ namespace ClockMark
             tbUsername.Text = Properties.Settings.Default.Username;
             frmParent.ClockMarkSettings.Username = Properties.Settings.Default.Username;
             // The textbox is emptied here, but the stored hash is kept. The emptying fires
-            // tbPassword_TextChanged, which can overwrite that hash with one of an empty password
-            // when the username is valid.
+            // tbPassword_TextChanged, which overwrites that hash and the encrypted form with those
+            // of an empty password when the username is valid, so both are put back.
+            string strHashedPassword = Properties.Settings.Default.HashedPassword;
+            string strEncryptedPassword = Properties.Settings.Default.EncryptedPassword;
             tbPassword.Text = string.Empty;            
+            Properties.Settings.Default.HashedPassword = strHashedPassword;
+            Properties.Settings.Default.EncryptedPassword = strEncryptedPassword;
             frmParent.ClockMarkSettings.HashedPassword = Properties.Settings.Default.HashedPassword;
             tbServer.Text = Properties.Settings.Default.Server;
             frmParent.ClockMarkSettings.Server = Properties.Settings.Default.Server;
@@ -960,10 +962,13 @@ namespace ClockMark
                     break;
             }
 
-            if (rkAutorun.GetValue("ClockMark") == null)
-                return false;
-            else
-                return true;
+            using (rkAutorun)
+            {
+                if (rkAutorun.GetValue("ClockMark") == null)
+                    return false;
+                else
+                    return true;
+            }
         }
 
         /// <summary>
@@ -1202,7 +1207,9 @@ namespace ClockMark
                 // UUID order is the identity the service expects in every call: username, stored
                 // password hash, local host name, local IP.
                 frmParent.UUID[0] = tbUsername.Text.Trim();
-                // Taken from settings, so it is the hash built by the last password edit.
+                // Built again from both boxes, as the username may have changed after the password
+                // was typed, and kept in settings.
+                Properties.Settings.Default.HashedPassword = frmParent.HashPassword(tbUsername.Text.Trim(), tbPassword.Text.Trim(), 1);
                 frmParent.UUID[1] = Properties.Settings.Default.HashedPassword;
                 frmParent.UUID[2] = Dns.GetHostName();
                 frmParent.UUID[3] = frmParent.GetIP();
