@@ -220,7 +220,8 @@ namespace ClockMark
                 // unchanged, which ends the loop.
                 tbPassword.Text = "Enter password";
             }
-            else
+            // An emptied box, as Defaults leaves it, is no password: the stored forms stay.
+            else if (tbPassword.Text.Length > 0)
             {
                 // The hash is taken over the trimmed username and password together, so changing
                 // either one invalidates the stored hash. ConnectToTheServer builds it again from
@@ -824,14 +825,9 @@ namespace ClockMark
             frmParent.ClockMarkSettings.AlwaysOnTop = true;
             tbUsername.Text = Properties.Settings.Default.Username;
             frmParent.ClockMarkSettings.Username = Properties.Settings.Default.Username;
-            // The textbox is emptied here, but the stored hash is kept. The emptying fires
-            // tbPassword_TextChanged, which overwrites that hash and the encrypted form with those
-            // of an empty password when the username is valid, so both are put back.
-            string strHashedPassword = Properties.Settings.Default.HashedPassword;
-            string strEncryptedPassword = Properties.Settings.Default.EncryptedPassword;
+            // The textbox is emptied here, but the stored hash is kept: tbPassword_TextChanged
+            // leaves it as it is for an empty box.
             tbPassword.Text = string.Empty;            
-            Properties.Settings.Default.HashedPassword = strHashedPassword;
-            Properties.Settings.Default.EncryptedPassword = strEncryptedPassword;
             frmParent.ClockMarkSettings.HashedPassword = Properties.Settings.Default.HashedPassword;
             tbServer.Text = Properties.Settings.Default.Server;
             frmParent.ClockMarkSettings.Server = Properties.Settings.Default.Server;
